@@ -59,7 +59,7 @@ namespace ChargerFirmwareUpdater
             // Manifest resource names are the default namespace, the folder and the file name
             // joined by dots, so resourceName must match the embedded file name exactly, spaces
             // included.
-            var file = Assembly.GetExecutingAssembly().GetManifestResourceStream(
+            using var file = Assembly.GetExecutingAssembly().GetManifestResourceStream(
                 $"ChargerFirmwareUpdater.Resources.{resourceName}");
 
             // The buffer is sized to the whole stream, so the full embedded image comes back as
