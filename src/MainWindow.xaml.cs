@@ -24,8 +24,6 @@ namespace ChargerFirmwareUpdater
             var appBootHex = GetResource("ApplicationBoot_CCITT 021417A WIN10.hex");
             var bootHex = GetResource("Boot_46J53_LS_CCITT 012517A1_FlashCRC.hex");
 
-            var applicationPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-
             var baseDir = Path.Combine(
                 System.Environment.GetFolderPath(
                     System.Environment.SpecialFolder.LocalApplicationData),
